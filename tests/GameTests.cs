@@ -1,0 +1,27 @@
+using UnityEngine;
+using Xunit;
+
+// One class: the engine's state is static, so these tests must not run in parallel.
+public class GameTests {
+
+	static string Load(int level)
+	{
+		Engine.quit = false;
+		Time.timeScale = 1;
+		Application.LoadLevel(level);
+		Program.Run("frames 2");
+		return Program.Show();
+	}
+
+	[Fact]
+	public void MainMenuStartsTheGameOrQuits()
+	{
+		Assert.Contains("[PLAY GAME]\n[EXIT]", Load(0));
+		Program.Run("click PLAY GAME");
+		Assert.NotNull(GameObject.Find("Manager"));
+		Assert.NotNull(GameObject.Find("Title"));
+		Load(0);
+		Program.Run("click EXIT");
+		Assert.True(Engine.quit);
+	}
+}
