@@ -18,6 +18,10 @@ public class Manager : MonoBehaviour {
 		go.name = "World";
 		Score = 0;
 	}
+	void GoToGame()
+	{
+		StartCoroutine(RemakeGame());
+	}
 	public void UpdateScore(int amount)
 	{
 		Score += amount;

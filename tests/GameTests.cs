@@ -24,4 +24,14 @@ public class GameTests {
 		Program.Run("click EXIT");
 		Assert.True(Engine.quit);
 	}
+
+	[Fact]
+	public void TitleStartBuildsTheWorld()
+	{
+		Load(1);
+		Program.Run("send Title ClickedStart");
+		Assert.Null(GameObject.Find("Title"));
+		Program.Run("frames 6");
+		Assert.Equal(GameObject.Find("Player"), GameObject.Find("World").GetComponent<World>().playerRef.gameObject);
+	}
 }
