@@ -17,6 +17,7 @@ public class Manager : MonoBehaviour {
 		// Renamed so that lookups with GameObject.Find("World") still match the clone.
 		go.name = "World";
 		Score = 0;
+		Player.score = 0;
 	}
 	void GoToGame()
 	{

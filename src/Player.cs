@@ -114,7 +114,7 @@ public class Player : MonoBehaviour {
 
 	public void OnGUI()
 	{
-		// Shows the static score, which is not reset in the shown code.
+		// Shows the static score, which Manager.RemakeGame resets for each game.
 		GUI.Label(new Rect(Screen.width/2 - 50, 20,100,100), "SCORE: " + score);
 		if(paused)
 		{

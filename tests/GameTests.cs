@@ -26,12 +26,14 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void TitleStartBuildsTheWorld()
+	public void TitleStartBuildsTheWorldWithANewScore()
 	{
 		Load(1);
+		Player.score = 500;
 		Program.Run("send Title ClickedStart");
 		Assert.Null(GameObject.Find("Title"));
 		Program.Run("frames 6");
 		Assert.Equal(GameObject.Find("Player"), GameObject.Find("World").GetComponent<World>().playerRef.gameObject);
+		Assert.Equal(0, Player.score);
 	}
 }
