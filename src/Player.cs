@@ -56,10 +56,9 @@ public class Player : MonoBehaviour {
 
 
 
-		// Key D calls MoveLeft and key A calls MoveRight.
 		if(Input.GetKey(KeyCode.D))
 		{
-			MoveLeft();
+			MoveRight();
 			Vector3 lookRotation = Quaternion.LookRotation(camera.transform.position - transform.position).eulerAngles;
 			lookRotation.x = 0;
 			lookRotation.y = CameraTilt;
@@ -70,7 +69,7 @@ public class Player : MonoBehaviour {
 		}else{
 			if(Input.GetKey(KeyCode.A))
 			{
-				MoveRight();
+				MoveLeft();
 				Vector3 lookRotation = Quaternion.LookRotation(camera.transform.position - transform.position).eulerAngles;
 				lookRotation.x = 0;
 				lookRotation.y = -CameraTilt;

@@ -36,4 +36,24 @@ public class GameTests {
 		Assert.Equal(GameObject.Find("Player"), GameObject.Find("World").GetComponent<World>().playerRef.gameObject);
 		Assert.Equal(0, Player.score);
 	}
+
+	static Player NewGame()
+	{
+		Load(1);
+		Program.Run("send Title ClickedStart");
+		Program.Run("frames 10");
+		return GameObject.Find("Player").GetComponent<Player>();
+	}
+
+	[Fact]
+	public void DSteersRightAndASteersLeft()
+	{
+		var p = NewGame();
+		Program.Run("hold D 5");
+		Assert.True(p.CurrentX > 0);
+		Assert.InRange(p.transform.rotation.eulerAngles.y, 0.1f, p.CameraTilt);
+		p = NewGame();
+		Program.Run("hold A 5");
+		Assert.True(p.CurrentX < 0);
+	}
 }
