@@ -128,7 +128,6 @@ public class GameObject : Object {
 	}
 	public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
 	public Renderer renderer { get { return GetComponent<Renderer>(); } }
-	public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 	public static GameObject Find(string name) { return Engine.All().FirstOrDefault(g => g.name == name); }
 	public static GameObject FindGameObjectWithTag(string tag) { return Engine.All().FirstOrDefault(g => g.tag == tag); }
 	public void SendMessage(string method, object value = null)
@@ -149,9 +148,7 @@ public class Component : Object {
 	public GameObject gameObject { get; internal set; }
 	public Transform transform { get { return gameObject.transform; } }
 	public string tag { get { return gameObject.tag; } }
-	public Renderer renderer { get { return gameObject.renderer; } }
-	public Rigidbody rigidbody { get { return gameObject.rigidbody; } }
-	public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
+	public Rigidbody rigidbody { get { return gameObject.GetComponent<Rigidbody>(); } }
 }
 
 public class MonoBehaviour : Component {
