@@ -50,8 +50,8 @@ public class Player : MonoBehaviour {
 		 
 
 		// VelocityChange ignores mass. It is applied once per frame, so the pull grows with the
-		// frame rate.
-		rigidbody.AddRelativeForce(0,increasingForce, 0, ForceMode.VelocityChange);
+		// frame rate; scaled by timeScale, so none builds up while paused.
+		rigidbody.AddRelativeForce(0,increasingForce * Time.timeScale, 0, ForceMode.VelocityChange);
 	
 
 
@@ -104,11 +104,11 @@ public class Player : MonoBehaviour {
 	}
 	public void MoveRight()
 	{
-		rigidbody.AddRelativeForce(Vector3.right * forceAmount, ForceMode.VelocityChange);
+		rigidbody.AddRelativeForce(Vector3.right * forceAmount * Time.timeScale, ForceMode.VelocityChange);
 	}
 	public void MoveLeft()
 	{
-		rigidbody.AddRelativeForce(Vector3.left * forceAmount, ForceMode.VelocityChange);
+		rigidbody.AddRelativeForce(Vector3.left * forceAmount * Time.timeScale, ForceMode.VelocityChange);
 	}
 
 	public void OnGUI()

@@ -78,13 +78,15 @@ public class GameTests {
 		Program.Run("press Escape");
 		Assert.Equal(0, Time.timeScale);
 		Assert.Contains("PAUSED", Program.Show());
-		float y = p.CurrentDistance;
+		float x = p.CurrentX, y = p.CurrentDistance;
 		int score = Player.score;
-		Program.Run("frames 100");
-		Assert.Equal((y, score), (p.CurrentDistance, Player.score));
+		Program.Run("hold D 100");
+		Assert.Equal((x, y, score), (p.CurrentX, p.CurrentDistance, Player.score));
 		Program.Run("press Escape");
 		Assert.Equal(1, Time.timeScale);
 		Assert.DoesNotContain("PAUSED", Program.Show());
+		Program.Run("frames 1");
+		Assert.Equal(x, p.CurrentX, 3);
 	}
 
 	static void MoveTo(Player p, float x, float y)
