@@ -97,6 +97,7 @@ public class World : MonoBehaviour {
 			{
 				Destroy(groundsInUse[i].gameObject);
 				groundsInUse.RemoveAt(i);
+				i--;
 			}
 		}
 	}
