@@ -3,7 +3,7 @@ using UnityEngine;
 public class Player : MonoBehaviour {
 
 	public float SpeedLimit = 15;//maxSpeed
-	public float forceAmount = 5;//forceAmount
+	public float forceAmount = 5;
 	public GameObject camera;
 	public bool isDead;
 	public bool paused;

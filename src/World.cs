@@ -38,8 +38,7 @@ public class World : MonoBehaviour {
 				}
 			}
 		}
-		Vector3 newPos;
-		newPos = new Vector3();
+		Vector3 newPos = new Vector3();
 		switch(side)
 		{
 			//generates a new chunk if a chunk doesn't already exist adjacent to where the new one would be
